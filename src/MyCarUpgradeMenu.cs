@@ -1043,6 +1043,7 @@ public void			UpgradeCar(){
 /// </summary>
 public void			MoveToUpgrade( int ID ){
 
+	OnScreenUpgrade					=	ID;
 	UnSelectUpgradesIcon();
 	EnableUpgradeSprites( ID );
 

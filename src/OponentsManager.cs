@@ -121,7 +121,7 @@ public class OponentsManager : MonoBehaviour
 		fileRem_Timer = string.Format ("{0:D2}:{1:D2}:{2:D2}", timeDifference.Hours, timeDifference.Minutes, timeDifference.Seconds);
 		
 		
-		if (timeDifference.Hours > 0 && timeDifference.Minutes > 0 && timeDifference.Seconds > 0) {
+		if (timeDifference.Hours > 0 || timeDifference.Minutes > 0 || timeDifference.Seconds > 0) {
 			countdown = true;
                         
 		}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using Xunit;
+
+public class PedalTests
+{
+	[Fact]
+	public void PedalPrimesTheMeterThenPlaysCarStartForwardAndBack ()
+	{
+		var s = Fresh.Scene ();
+		var meter = s.Pedal.myMeter;
+		var clip = s.Player.Anim.GetComponent<Animation> () ["CarStart"];
+		Assert.True (meter.padelShift && meter.isAccel);
+		Engine.Advance (0.2f);
+		Assert.False (meter.padelShift || meter.isAccel);
+
+		s.Pedal.gameObject.SendMessage ("OnPress", true);
+		Assert.True (meter.padelShift && meter.isAccel);
+		Assert.True (clip.enabled);
+		Assert.Equal (3f, clip.speed);
+
+		meter.isTriggered = true;
+		s.Pedal.gameObject.SendMessage ("OnPress", false);
+		Assert.False (meter.padelShift || meter.isAccel || meter.isTriggered);
+		Assert.True (clip.enabled);
+		Assert.Equal (-3f, clip.speed);
+		Assert.Equal (1f, clip.normalizedTime);
+	}
+}
