@@ -211,8 +211,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 
-		public Transform transform => gameObject.transform;
-
 		public T GetComponent<T> ()
 		{
 			return gameObject.GetComponent<T> ();
