@@ -488,7 +488,7 @@ private void		ShowUpgradeStat( int ID ){
 				if( cars_specs[ C_CarID ].BodyUpgrade_Value[  C_Car_BodyStage + 1 ] > 30 ){
 
 					Upg_Grip_Label.SetActive( true );
-					Upg_Grip_Label.GetComponent< UILabel >().text	=	"" + ( cars_specs[ C_CarID ].TireUpgrade_Value[ C_Car_TireStage + 1 ] - 25 );
+					Upg_Grip_Label.GetComponent< UILabel >().text	=	"" + ( cars_specs[ C_CarID ].BodyUpgrade_Value[ C_Car_BodyStage + 1 ] - 25 );
 					Grip_Dec_Effect.SetActive( true );
 
 					Upg_Grip_Label.GetComponent< UILabel >().color	=	Negative;

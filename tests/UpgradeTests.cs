@@ -78,7 +78,7 @@ public class UpgradeTests
 		menu.UpgradeCar ();
 		menu.UpgradeCar ();
 		Assert.Equal (3, car.Tire_Stage);
-		Assert.True (menu.MaxFittedButton.Shown () && !menu.PurchaseButton.Shown ());
+		Assert.True (menu.MaxFittedButton.Shown () && !menu.PurchaseButton.Shown () && !menu.Cost.gameObject.Shown ());
 		Assert.Equal ("" + car.C_Car_Score, menu.Upgraded_Score_Label.text);
 		menu.UpgradeCar ();
 		Assert.Equal (3, car.Tire_Stage);
@@ -144,18 +144,24 @@ public class UpgradeTests
 	{
 		var s = Open (out var menu);
 		var car = s.Cars.cars_specs [0];
+		menu.MoveToUpgrade (0);
+		for (int i = 0; i < 3; i++)
+			menu.UpgradeCar ();
+		Assert.Equal (145, car.StockGrip_Value);
 		menu.MoveToUpgrade (5);
 		Assert.False (menu.Upg_Grip_Label.Shown ());
 		menu.UpgradeCar ();
 		Assert.Equal (70, car.StockeWeight_Value);
-		Assert.Equal (40, car.StockGrip_Value);
+		Assert.Equal (145, car.StockGrip_Value);
 		Assert.Equal (0.46f, car.Weight_FillBar_Value, 3);
-		Assert.Equal (0.42f, car.Grip_FillBar_Value, 3);
+		Assert.Equal (0.45f, car.Grip_FillBar_Value, 3);
+		Assert.Equal (300, s.Data.CurrentCoins);
 
 		Assert.True (menu.Upg_Grip_Label.Shown ());
-		Assert.Equal ("5", Text (menu.Upg_Grip_Label));
+		Assert.Equal ("10", Text (menu.Upg_Grip_Label));
 		menu.UpgradeCar ();
 		Assert.Equal (105, car.StockeWeight_Value);
-		Assert.Equal (35, car.StockGrip_Value);
+		Assert.Equal (135, car.StockGrip_Value);
+		Assert.Equal (100, s.Data.CurrentCoins);
 	}
 }

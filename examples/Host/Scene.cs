@@ -56,6 +56,8 @@ public class Scene
 		upgrade.UpgradesBannerDesc = new GameObject[7];
 		upgrade.CurrentStage = new GameObject[4];
 		upgrade.NextStage = new GameObject[4];
+		upgrade.PurchaseButton = Object ("PurchaseButton", upgrade.gameObject);
+		upgrade.Cost = Add<UILabel> ("Cost", upgrade.PurchaseButton);
 		Fill (upgrade);
 		foreach (var sprite in upgrade.UpgradesSprites)
 			sprite.AddComponent<Animation> ().AddClip ("Upgrade", 1f);
