@@ -30,9 +30,8 @@ public class GasPedal : MonoBehaviour
             myMeter.padelShift = true;
             myMeter.isAccel = true;
             Player.Anim.GetComponent<Animation>()["CarStart"].speed = 3.0f;
-            // Seconds are copied into the normalized 0..1 slot, so a value past 1 restarts from
-            // the clip's end.
-            Player.Anim.GetComponent<Animation>()["CarStart"].normalizedTime = Player.Anim.GetComponent<Animation>()["CarStart"].time;
+            // Forward playback resumes from the clip's current frame.
+            Player.Anim.GetComponent<Animation>()["CarStart"].normalizedTime = Player.Anim.GetComponent<Animation>()["CarStart"].normalizedTime;
             Player.Anim.GetComponent<Animation>().Play("CarStart");
         }
 

@@ -401,8 +401,8 @@ private void		ShowUpgradeStat( int ID ){
 				Power_Inc_Effect.SetActive( true );
 
 				Upg_Grip_Label.SetActive( true );
-				// The grip label shows a fixed 25 in the Negative colour. UpgradeCar parses this
-				// text into StockGrip_Value, so changing the number changes the stored grip.
+				// The grip label shows a fixed 25 in the Negative colour. UpgradeCar subtracts this
+				// text from StockGrip_Value, so changing the number changes the stored grip.
 				Upg_Grip_Label.GetComponent< UILabel >().text	=	"" + 25;
 				Grip_Dec_Effect.SetActive( true );
 
@@ -707,6 +707,10 @@ public void 		ReadData(){
 
 public void			NextUpgrade(){
 
+    cars_specs[ C_CarID ].RefreshData();
+    cars_specs[ C_CarID ].ReadData();
+    ReadData();
+
 	// Steps forward through kinds 0 to 6, wrapping 6 to 0.
 	if( OnScreenUpgrade < 6 ){
 
@@ -722,17 +726,14 @@ public void			NextUpgrade(){
 		UnSelectUpgradesIcon();
 		EnableUpgradeSprites( OnScreenUpgrade );
 	}
-
-
-    cars_specs[ C_CarID ].RefreshData();
-    cars_specs[ C_CarID ].ReadData();
-    ReadData();
-
 }
 
 
 public void			PrevUpgrade(){
 	
+    cars_specs[ C_CarID ].RefreshData();
+    cars_specs[ C_CarID ].ReadData();
+    ReadData();
 
 	// Steps back through kinds 0 to 6, wrapping 0 to 6.
 	if( OnScreenUpgrade > 0 ){
@@ -750,12 +751,6 @@ public void			PrevUpgrade(){
 		EnableUpgradeSprites( OnScreenUpgrade );
 
 	}
-
-
-    cars_specs[ C_CarID ].RefreshData();
-    cars_specs[ C_CarID ].ReadData();
-    ReadData();
-
 }
 
 
@@ -890,7 +885,7 @@ public void			UpgradeCar(){
 				if( datamanager.CheckCoinsStatus( cars_specs[ C_CarID ].EngineUpgrade_Cost[ C_Car_EngineStage + 1 ] ) ){
 
 					cars_specs[ C_CarID ].StockPower_Value			+=	int.Parse( Upg_Power_Label.GetComponent< UILabel >().text );
-					cars_specs[ C_CarID ].StockGrip_Value			+=	int.Parse( Upg_Grip_Label.GetComponent< UILabel >().text );
+					cars_specs[ C_CarID ].StockGrip_Value			-=	int.Parse( Upg_Grip_Label.GetComponent< UILabel >().text );
 
 					cars_specs[ C_CarID ].Power_FillBar_Value        =   Power_FillBar.fillAmount;
 					cars_specs[ C_CarID ].Grip_FillBar_Value         =   Grip_FillBar.fillAmount;

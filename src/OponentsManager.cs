@@ -106,9 +106,9 @@ public class OponentsManager : MonoBehaviour
 		}
 		
 		
-		// Only the day-of-month is compared, so any calendar-day change opens a new file, even
+		// Only the calendar date is compared, so any calendar-day change opens a new file, even
 		// before the 24-hour end.
-		if (FileStartDate.Day != System.DateTime.Now.Day) {
+		if (FileStartDate.Date != System.DateTime.Now.Date) {
 			OpenNewFile ();
 			Sch_Notifications.ShowLocalNotification (1, "Street Kings", "New criminal file is available for chase", 1);
 		}
@@ -294,7 +294,7 @@ public class OponentsManager : MonoBehaviour
 
 	public void ShowFileTimer ()
 	{
-		if (FileStartDate.Day != System.DateTime.Now.Day) {
+		if (FileStartDate.Date != System.DateTime.Now.Date) {
 			OpenNewFile ();		
 		}
 		// A positive remaining time on any field shows the countdown label for whichever menu is
@@ -338,6 +338,7 @@ public class OponentsManager : MonoBehaviour
 		
 		
 		PlayerPrefs.SetInt ("CurrentCriminalId", 1);
+		CurrentCriminal = PlayerPrefs.GetInt ("CurrentCriminalId");
 		
 		Criminal_1.UnbustCriminal ();
 		Criminal_2.UnbustCriminal ();

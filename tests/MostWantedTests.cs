@@ -55,6 +55,22 @@ public class MostWantedTests
 		Assert.Equal (0, PlayerPrefs.GetInt ("Criminal1_Busted"));
 	}
 
+	[Fact]
+	public void AFileThatRunsOutDuringPlayRestartsTheChaseAtCriminal1 ()
+	{
+		var s = Fresh.Scene ();
+		SaveFile (DateTime.Now, DateTime.Now.AddHours (1));
+		PlayerPrefs.SetInt ("CurrentCriminalId", 2);
+		s.MostWanted.gameObject.SetActive (true);
+		Engine.Advance (0.2f);
+		Assert.Equal (2, s.Criminals [0].CurrentCriminalID);
+		s.MostWanted.FileStartDate = DateTime.Now.AddDays (-1);
+		s.MostWanted.FileEndDate = DateTime.Now.AddSeconds (-1);
+		Engine.Advance (1.3f);
+		Assert.All (s.Criminals, c => Assert.Equal (1, c.CurrentCriminalID));
+		Assert.True (s.Criminals [0].isTimer);
+	}
+
 	[Theory]
 	[InlineData (1, 2, "Criminal 2")]
 	[InlineData (2, 3, "Criminal 3")]

@@ -9,6 +9,7 @@ public class PedalTests
 		var s = Fresh.Scene ();
 		var meter = s.Pedal.myMeter;
 		var clip = s.Player.Anim.GetComponent<Animation> () ["CarStart"];
+		clip.length = 2f;
 		Assert.True (meter.padelShift && meter.isAccel);
 		Engine.Advance (0.2f);
 		Assert.False (meter.padelShift || meter.isAccel);
@@ -24,5 +25,11 @@ public class PedalTests
 		Assert.True (clip.enabled);
 		Assert.Equal (-3f, clip.speed);
 		Assert.Equal (1f, clip.normalizedTime);
+
+		Engine.Advance (0.1f);
+		float frame = clip.time;
+		s.Pedal.gameObject.SendMessage ("OnPress", true);
+		Assert.Equal (frame, clip.time);
+		Assert.True (clip.enabled);
 	}
 }

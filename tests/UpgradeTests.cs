@@ -130,13 +130,17 @@ public class UpgradeTests
 		var car = s.Cars.cars_specs [0];
 		menu.UpgradeCar ();
 		Assert.Equal (110, car.StockPower_Value);
-		Assert.Equal (65, car.StockGrip_Value);
+		Assert.Equal (15, car.StockGrip_Value);
 		Assert.Equal (0.55f, car.Power_FillBar_Value, 3);
 		Assert.Equal (0.44f, car.Grip_FillBar_Value, 3);
-		menu.MoveToUpgrade (4);
+		menu.NextUpgrade ();
+		Assert.Equal (0.38f, menu.Gear_FillBar.fillAmount, 3);
 		menu.UpgradeCar ();
 		Assert.Equal (33, car.StockGear_Value);
 		Assert.Equal (0.38f, car.Gear_FillBar_Value, 3);
+		menu.PrevUpgrade ();
+		menu.UpgradeCar ();
+		Assert.Equal (0.6f, car.Power_FillBar_Value, 3);
 	}
 
 	[Fact]
