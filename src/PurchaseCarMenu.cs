@@ -145,20 +145,18 @@ public class PurchaseCarMenu : MonoBehaviour
 	/// </summary>
 	public void ShowCarVisuals (int ID)
 	{
-		int temp = carmanager.cars_specs [ID].CurrentVinylIndex;
-		int temp1 = carmanager.cars_specs [ID].VinylsColorID [temp];
-		Color temp2 = Colors [temp1];
+		int vinylIndex = carmanager.cars_specs [ID].CurrentVinylIndex;
+		Color vinylColor = Colors [carmanager.cars_specs [ID].VinylsColorID [vinylIndex]];
                 
-		int temp3 = carmanager.cars_specs [ID].CarColorID;
 		// CarColorID and every VinylsColorID entry must be valid indices into Colors.
-		carmanager.cars_specs [ID].mymaterial.color = Colors [temp3];
-		if (temp == 0) {
+		carmanager.cars_specs [ID].mymaterial.color = Colors [carmanager.cars_specs [ID].CarColorID];
+		if (vinylIndex == 0) {
 			carmanager.cars_specs [ID].mymaterial.SetFloat ("_decalPower", 0f);
 		} else {
 			carmanager.cars_specs [ID].mymaterial.SetFloat ("_decalPower", 1.0f);
-			carmanager.cars_specs [ID].mymaterial.SetColor ("_DecalColor", Colors [carmanager.cars_specs [ID].VinylsColorID [temp]]);
+			carmanager.cars_specs [ID].mymaterial.SetColor ("_DecalColor", vinylColor);
 		}
-		carmanager.cars_specs [ID].ShowTempTexture (carmanager.cars_specs [ID].myTextures [temp]);
+		carmanager.cars_specs [ID].ShowTempTexture (carmanager.cars_specs [ID].myTextures [vinylIndex]);
 	}
 
 
