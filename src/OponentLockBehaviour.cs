@@ -30,10 +30,9 @@ public class OponentLockBehaviour : MonoBehaviour
 
 	public void EnableMainOponentAvatar ()
 	{
-		int index = 0;
-		index = OponentsLevelSpecification [PlayerCurrentLevel - 1].OponentsID[CurrentOponent];
+		int oponentID = OponentsLevelSpecification [PlayerCurrentLevel - 1].OponentsID[CurrentOponent];
 		// IDs 1..5 map to avatar slots 0..4; any other ID leaves every avatar hidden.
-		switch (index) {
+		switch (oponentID) {
 		case 1:
 			{
 				Stage_OponentMainAvatar [0].SetActive (true);
