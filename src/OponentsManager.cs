@@ -89,15 +89,15 @@ public class OponentsManager : MonoBehaviour
 		if (PlayerPrefs.HasKey ("CriminalFileDate")) {
 			// PlayerPrefs has no long or DateTime type, so dates are kept as the string of
 			// DateTime.ToBinary.
-			long temp = System.Convert.ToInt64 (PlayerPrefs.GetString ("CriminalFileDate"));
-			FileStartDate = System.DateTime.FromBinary (temp);
-			temp = System.Convert.ToInt64 (PlayerPrefs.GetString ("CriminalFileEndDate"));
-			FileEndDate = System.DateTime.FromBinary (temp);
+			long binaryDate = System.Convert.ToInt64 (PlayerPrefs.GetString ("CriminalFileDate"));
+			FileStartDate = System.DateTime.FromBinary (binaryDate);
+			binaryDate = System.Convert.ToInt64 (PlayerPrefs.GetString ("CriminalFileEndDate"));
+			FileEndDate = System.DateTime.FromBinary (binaryDate);
 
 		} else {
 			PlayerPrefs.SetString ("CriminalFileDate", System.DateTime.Now.ToBinary ().ToString ());
-			long temp = System.Convert.ToInt64 (PlayerPrefs.GetString ("CriminalFileDate"));
-			FileStartDate = System.DateTime.FromBinary (temp);
+			long binaryDate = System.Convert.ToInt64 (PlayerPrefs.GetString ("CriminalFileDate"));
+			FileStartDate = System.DateTime.FromBinary (binaryDate);
 			
 			FileEndDate = FileStartDate.AddDays (1);
 			PlayerPrefs.SetString ("CriminalFileEndDate", FileEndDate.ToBinary ().ToString ());
@@ -323,8 +323,8 @@ public class OponentsManager : MonoBehaviour
 	{
 		Debug.Log ("NewFile");
 		PlayerPrefs.SetString ("CriminalFileDate", System.DateTime.Now.ToBinary ().ToString ());
-		long temp = System.Convert.ToInt64 (PlayerPrefs.GetString ("CriminalFileDate"));
-		FileStartDate = System.DateTime.FromBinary (temp);		
+		long binaryDate = System.Convert.ToInt64 (PlayerPrefs.GetString ("CriminalFileDate"));
+		FileStartDate = System.DateTime.FromBinary (binaryDate);		
 		FileEndDate = FileStartDate.AddDays (1);
 		PlayerPrefs.SetString ("CriminalFileEndDate", FileEndDate.ToBinary ().ToString ());
 		RandomizeCriminal ();
